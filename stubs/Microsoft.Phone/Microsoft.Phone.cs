@@ -4,8 +4,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Markup;
 using System.Windows.Navigation;
-using System.Xml.Linq;
 
 namespace Microsoft.Phone.Controls
 {
@@ -36,8 +36,7 @@ namespace Microsoft.Phone.Controls
             }
             var assembly = Application.Current.GetType().Assembly;
             var xaml = Application.ReadXaml(assembly, source.OriginalString.TrimStart('/'));
-            var page = (FrameworkElement)Activator.CreateInstance(
-                assembly.GetType(xaml.Attribute(XName.Get("Class", "http://schemas.microsoft.com/winfx/2006/xaml")).Value, true));
+            var page = (FrameworkElement)Activator.CreateInstance(assembly.GetType(xaml.Attribute(XamlLoader.X + "Class").Value, true));
             if (_source != null)
                 _backStack.Push(new JournalEntry { Source = _source });
             _source = source;

@@ -30,7 +30,7 @@ namespace System.Windows.Markup
     /// </summary>
     internal static class XamlLoader
     {
-        private static readonly XNamespace X = "http://schemas.microsoft.com/winfx/2006/xaml";
+        internal static readonly XNamespace X = "http://schemas.microsoft.com/winfx/2006/xaml";
 
         internal static void Build(object component, XElement root)
         {

@@ -97,13 +97,12 @@ namespace PhoneHost
             foreach (var pair in page.Names)
             {
                 var line = pair.Key + ": " + ((UIElement)pair.Value).Visibility;
-                var panel = pair.Value as Panel;
-                if (panel != null && panel.Background is ImageBrush)
-                    line += ", background " + ((BitmapImage)((ImageBrush)panel.Background).ImageSource).UriSource;
-                if (pair.Value is Button)
-                    line += ((Button)pair.Value).IsEnabled ? ", enabled" : ", disabled";
-                if (pair.Value is WebBrowser)
-                    line += ", " + ((WebBrowser)pair.Value).Source;
+                if (pair.Value is Panel panel && panel.Background is ImageBrush brush)
+                    line += ", background " + ((BitmapImage)brush.ImageSource).UriSource;
+                if (pair.Value is Button button)
+                    line += button.IsEnabled ? ", enabled" : ", disabled";
+                if (pair.Value is WebBrowser browser)
+                    line += ", " + browser.Source;
                 Console.WriteLine(line);
             }
         }
