@@ -44,6 +44,7 @@ namespace System.Windows.Markup
             {
                 var name = attribute.Name.LocalName;
                 var property = type.GetProperty(name);
+                var handler = type.GetEvent(name);
                 if (attribute.Name == X + "Name")
                 {
                     ((FrameworkElement)component).Names[attribute.Value] = target;
@@ -52,9 +53,8 @@ namespace System.Windows.Markup
                 {
                     continue;
                 }
-                else if (type.GetEvent(name) != null)
+                else if (handler != null)
                 {
-                    var handler = type.GetEvent(name);
                     handler.AddEventHandler(target, Delegate.CreateDelegate(handler.EventHandlerType, component, attribute.Value));
                 }
                 else if (property != null && property.CanWrite)
@@ -79,16 +79,16 @@ namespace System.Windows.Markup
                     continue;
                 }
 
-                var collection = type.GetProperty(child.Name.LocalName.Substring(dot + 1));
+                var collection = type.GetProperty(child.Name.LocalName.Substring(dot + 1))?.GetValue(target);
                 if (collection == null)
                     continue;
                 foreach (var item in child.Elements())
                 {
                     var key = item.Attribute(X + "Key");
                     if (key != null)
-                        ((IDictionary)collection.GetValue(target)).Add(key.Value, Create(item, component));
+                        ((IDictionary)collection).Add(key.Value, Create(item, component));
                     else
-                        ((IList)collection.GetValue(target)).Add(Create(item, component));
+                        ((IList)collection).Add(Create(item, component));
                 }
             }
         }
