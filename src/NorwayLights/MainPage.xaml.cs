@@ -63,19 +63,15 @@ namespace NorwayLights
 
         private void WebBrowserOnLoadCompleted(object sender, NavigationEventArgs nargs)
         {
-            // _isAlert marks a load begun as a retry after an error, so completing it is treated
-            // as another failure and raises the alert again.
+            // _isAlert marks a load begun as a retry after an error; completing it means the
+            // connection is back, so the flag clears and the page shows like any other.
             if (_isAlert)
             {
-                WebBrowserOnNavigationFailed(this, null);
                 _isAlert = false;
             }
-            else
-            {
-                Logger.Debug("WebBrowserOnLoadCompleted");
-                WebBrowser.Visibility = Visibility.Visible;
-                _isDisplayingWebSite = true;
-            }
+            Logger.Debug("WebBrowserOnLoadCompleted");
+            WebBrowser.Visibility = Visibility.Visible;
+            _isDisplayingWebSite = true;
         }
 
         private void WebBrowserOnNavigationFailed(object sender, NavigationFailedEventArgs navigationFailedEventArgs)
@@ -199,8 +195,11 @@ namespace NorwayLights
 
         private void btnOpenBrowser_Click(object sender, RoutedEventArgs e)
         {
-            // Uri indexes the helper history and throws if it is empty, for example right after
-            // Home has cleared it.
+            // The helper history is empty right after Home has cleared it: nothing to open yet.
+            if (_webBrowserHelper.Uri == null)
+            {
+                return;
+            }
             var webBrowserTask = new WebBrowserTask { Uri = _webBrowserHelper.Uri};
             webBrowserTask.Show();
         }

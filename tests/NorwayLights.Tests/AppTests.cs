@@ -1,6 +1,5 @@
 using System;
 using System.Net.Http;
-using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -76,10 +75,10 @@ namespace NorwayLights.Tests
             Assert.Contains(Texts.CannotConnectTitle, alert);
             Assert.Equal(Visibility.Collapsed, Browser.Visibility);
 
-            // The retry loads, but _isAlert counts its completion as one more failure; the next retry shows it.
+            // The retry loads and shows, with no further alert.
             Phone.Ready();
             alert = Phone.Capture(Program.RunQueued);
-            Assert.Single(Regex.Matches(alert, Texts.CannotConnectTitle));
+            Assert.DoesNotContain(Texts.CannotConnectTitle, alert);
             Assert.Equal(FrontPage, Browser.Source);
             Assert.Equal(Visibility.Visible, Browser.Visibility);
         }
@@ -141,6 +140,13 @@ namespace NorwayLights.Tests
             Program.RunQueued();
             Program.Do("link " + External);
             Assert.Contains("WebBrowserTask: " + External, Phone.Capture(() => Program.Do("tap btnOpenBrowser")));
+
+            // Home has cleared the history and its page is not yet recorded: Open in browser and Refresh have nothing to act on.
+            Find<Button>("btnHome").Tap();
+            Assert.DoesNotContain("WebBrowserTask", Phone.Capture(() => Find<Button>("btnOpenBrowser").Tap()));
+            Find<Button>("btnRefresh").Tap();
+            Program.RunQueued();
+            Assert.Equal(FrontPage, Browser.Source);
         }
 
         [Fact]

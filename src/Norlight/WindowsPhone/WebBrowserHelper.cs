@@ -36,8 +36,8 @@ namespace Norlight.WindowsPhone
 
         public Uri Uri
         {
-            // Throws when the history is empty.
-            get { return _history[_historyPosition]; }
+            // Null when the history is empty.
+            get { return _history.Count > 0 ? _history[_historyPosition] : null; }
         }
 
         public void GoBack()
@@ -77,8 +77,11 @@ namespace Norlight.WindowsPhone
 
         public void Refresh()
         {
-            _isNavigating = true;
-            _webBrowser.Navigate(_history[_historyPosition]);
+            if (_history.Count > 0)
+            {
+                _isNavigating = true;
+                _webBrowser.Navigate(_history[_historyPosition]);
+            }
         }
        
         private  void RemoveHistoryAfter(int historyPosition)
