@@ -22,7 +22,6 @@ namespace NorwayLights
         /// </summary>
         private readonly WebBrowserHelper _webBrowserHelper;
         private bool _isDisplayingWebSite;
-        private bool _isAlert;
 
         // Constructor
         public MainPage()
@@ -63,12 +62,6 @@ namespace NorwayLights
 
         private void WebBrowserOnLoadCompleted(object sender, NavigationEventArgs nargs)
         {
-            // _isAlert marks a load begun as a retry after an error; completing it means the
-            // connection is back, so the flag clears and the page shows like any other.
-            if (_isAlert)
-            {
-                _isAlert = false;
-            }
             Logger.Debug("WebBrowserOnLoadCompleted");
             WebBrowser.Visibility = Visibility.Visible;
             _isDisplayingWebSite = true;
@@ -109,7 +102,6 @@ namespace NorwayLights
             // Blocks the UI thread for a second before retrying; the page cannot respond during
             // that time.
             Thread.Sleep(1000); 
-            _isAlert = true;
             LoadNorlightsFrontPage();
         }
  
